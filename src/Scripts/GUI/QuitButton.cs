@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class QuitButton : MonoBehaviour {
+
+	void OnPress (bool isDown) {
+        if (isDown)
+        {
+            Application.Quit();
+        }
+	}
+}

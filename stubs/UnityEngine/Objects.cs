@@ -118,9 +118,11 @@ namespace UnityEngine
                 PlayerLoop.Disable(this);
         }
 
-        public T AddComponent<T>() where T : Component
+        public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
+
+        public Component AddComponent(Type type)
         {
-            var c = (T)Activator.CreateInstance(typeof(T));
+            var c = (Component)Activator.CreateInstance(type);
             c.gameObject = this;
             components.Add(c);
             if (running)

@@ -9,7 +9,7 @@ public static class GnatMisc
     public static int NextExcluding(this System.Random rand, int maxValue, int excluding)
     {
         int n = random.Next(maxValue - 1);
-        if (n == excluding)
+        if (n >= excluding)
             n++;
         return n;
     }
@@ -17,8 +17,9 @@ public static class GnatMisc
     public static int NextExcluding( this System.Random rand, int maxValue, IEnumerable<int> excluding )
     {
         int n = random.Next(maxValue - excluding.Count());
-        for (; excluding.Contains(n); n++)
-            ;
+        foreach (int e in excluding.OrderBy(x => x))
+            if (e <= n)
+                n++;
         return n;
     }
 
@@ -28,7 +29,7 @@ public static class GnatMisc
 
         for (int i = 0; i < retArray.Length - 1; i += 1)
         {
-            int swapIndex = random.Next(i + 1, retArray.Length);
+            int swapIndex = random.Next(i, retArray.Length);
             T temp = retArray[i];
             retArray[i] = retArray[swapIndex];
             retArray[swapIndex] = temp;

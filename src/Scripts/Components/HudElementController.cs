@@ -52,6 +52,7 @@ public class HudElementController : MonoBehaviour
 	
 	void LateUpdate()
 	{
+		UpdateElement();
 	}
 	
 	

@@ -7,7 +7,12 @@ public class BuyCashButton : MonoBehaviour {
 	
 	void OnPress(bool isDown){
 		if (isDown) {
-	
+			Billing.Purchase(remoteName, delegate(bool paid) {
+				if (paid) {
+					PlayerPrefs.SetInt("tg", PlayerPrefs.GetInt("tg", 0) + amount);
+					PanelCash.instance.UpdateStats();
+				}
+			});
 		}
 	}
 }

@@ -59,13 +59,6 @@ public static class Scenes
         return g;
     }
 
-    static AudioSource Sound(GameObject g, string clip)
-    {
-        AudioSource source = g.AddComponent<AudioSource>();
-        source.clip = new AudioClip { name = clip };
-        return source;
-    }
-
     static void MainMenu()
     {
         Console.WriteLine("== main menu");
@@ -162,7 +155,7 @@ public static class Scenes
         powerup.gameObject.SetActive(false);
 
         var music = new GameObject("music");
-        Sound(music, "music");
+        music.AddComponent<AudioSource>().clip = new AudioClip { name = "music" };
         music.AddComponent<MusicManager>();
     }
 
@@ -217,7 +210,7 @@ public static class Scenes
 
         new GameObject("BonusManager").AddComponent<BonusManager>();
         var sounds = new GameObject("SoundManager");
-        Sound(sounds, "engine");
+        sounds.AddComponent<AudioSource>();
         SoundManager soundManager = sounds.AddComponent<SoundManager>();
         soundManager.hitSound = new AudioClip { name = "hit" };
         soundManager.deathSound = new AudioClip { name = "crash" };

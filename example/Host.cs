@@ -102,6 +102,10 @@ public static class Host
 
     static void Show()
     {
+        GameObject player = PlayerLoop.Objects().FirstOrDefault(g => g.name == "player");
+        if (player != null)
+            Console.WriteLine("player at x " + player.transform.position.x.ToString("0.00", CultureInfo.InvariantCulture)
+                + ", z " + player.transform.position.z.ToString("0.00", CultureInfo.InvariantCulture));
         foreach (GameObject g in PlayerLoop.Objects())
         {
             UILabel label = g.GetComponent<UILabel>();

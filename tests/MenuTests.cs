@@ -32,7 +32,9 @@ public class MenuTests
         Game.Run("press start", "press left");
         Assert.Equal(5, PanelStart.instance.currentCar);
         Assert.True(Game.Shows("noPlayPanel") && !Game.Shows("buy") && !Game.Shows("play") && Game.Shows("heart5"));
-        Game.Run("press right", "press right", "wait 0.05");
+        Game.Run("press right");
+        Assert.True(Game.Shows("play") && !Game.Shows("noPlayPanel"));
+        Game.Run("press right", "wait 0.05");
         Assert.Equal(1, PanelStart.instance.currentCar);
         Assert.Equal(0.3f, PanelStart.instance.speed.fillAmount, 3);
         Assert.True(Game.Shows("buy") && !Game.Shows("play") && Game.Shows("heart1") && !Game.Shows("heart2"));
@@ -124,7 +126,7 @@ public class MenuTests
         Assert.False(Game.Find("music").GetComponent<AudioSource>().mute);
         Assert.Equal(1f, Game.Find("start").GetComponent<UIPlaySound>().volume);
         Game.Run("press wheel");
-        Assert.Equal(0, Game.Pref("tg"));
+        Assert.True(Game.Pref("steering") == 2 && Game.Shows("wheelOn") && Game.Pref("tg") == 5);
     }
 
     [Fact]

@@ -116,7 +116,7 @@ public class RunTests
     public void CarSteersByButtonsTiltAndTheWheelAndBrakes()
     {
         Play();
-        Game.Run("down left", "wait 0.5", "up left");
+        Game.Run("down left", "wait 0.2", "press brake", "wait 0.3", "up left");
         Assert.InRange(Game.Car.position.x, -6f, -4f);
         Game.Run("down right", "wait 1", "up right");
         Assert.InRange(Game.Car.position.x, 4f, 6f);

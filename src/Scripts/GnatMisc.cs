@@ -8,7 +8,7 @@ public static class GnatMisc
 
     public static int NextExcluding(this System.Random rand, int maxValue, int excluding)
     {
-        int n = random.Next(maxValue - 1);
+        int n = rand.Next(maxValue - 1);
         if (n >= excluding)
             n++;
         return n;
@@ -16,7 +16,7 @@ public static class GnatMisc
 
     public static int NextExcluding( this System.Random rand, int maxValue, IEnumerable<int> excluding )
     {
-        int n = random.Next(maxValue - excluding.Count());
+        int n = rand.Next(maxValue - excluding.Count());
         foreach (int e in excluding.OrderBy(x => x))
             if (e <= n)
                 n++;

@@ -85,6 +85,7 @@ public class PanelStart : SingletonBehaviour<PanelStart> {
         if (PlayerPrefs.GetInt("c_u" + currentCar, 0) == 1)
         {
             PlayerPrefs.SetInt("car", currentCar);
+            PanelSwitcher.instance.noPlayPanel.SetActive(false);
 
             buyButton.SetActive(false);
             startButton.gameObject.SetActive(true);

@@ -15,7 +15,7 @@ public class DrivingModeButtons : MonoBehaviour {
 				PlayerPrefs.SetInt("steering",1);
 			}else
 			{
-				PlayerPrefs.DeleteAll();
+				PlayerPrefs.SetInt("steering",2);
 			}		
 			SingletonBehaviour<PanelMenu>.instance.UpdateButtons();
 		}

@@ -67,7 +67,8 @@ public class HUDButtons : MonoBehaviour {
 				brake = true;
 			}
 		} else {
-			SingletonBehaviour<PlayerInput>.instance.buttonDirection = 0;
+			if (action == Action.left || action == Action.right)
+				SingletonBehaviour<PlayerInput>.instance.buttonDirection = 0;
 			brake = false;
 		}
 	}

@@ -23,7 +23,7 @@ public class PanelMenu : SingletonBehaviour<PanelMenu> {
         int steering = PlayerPrefs.GetInt("steering", 1);
         PlayerPrefs.SetInt("steering", steering);
 
-        bool soundOf = PlayerPrefs.GetInt("sound", 1) == 1 ? true : false;
+        bool soundEnabled = PlayerPrefs.GetInt("sound", 1) == 1 ? true : false;
 
 
         accelOn.SetActive(false);
@@ -43,6 +43,6 @@ public class PanelMenu : SingletonBehaviour<PanelMenu> {
             wheelOn.SetActive(true);
         }
 
-        soundOn.SetActive(soundOf);
+        soundOn.SetActive(soundEnabled);
     }
 }

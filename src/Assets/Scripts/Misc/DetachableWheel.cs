@@ -24,7 +24,7 @@ public class DetachableWheel : MonoBehaviour
 	{
 		yield return new WaitForFixedUpdate();
 		
-		gameObject.AddComponent<Rigidbody>();;
+		gameObject.AddComponent<Rigidbody>();
 		rigidbody.mass /= 5;
 		rigidbody.velocity = velocity;
 		rigidbody.AddTorque(Vector3.up + Vector3.right*2);

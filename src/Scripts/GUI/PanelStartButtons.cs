@@ -23,7 +23,7 @@ public class PanelStartButtons : MonoBehaviour {
                 PanelSwitcher.instance.ShowPanel("upgrade");
 				break;
 			case (Action.getCash):
-                PanelSwitcher.instance.ShowPanel(0);
+                PanelSwitcher.instance.ShowPanel("cash");
 				break;
 			case (Action.powerups):
                 PanelSwitcher.instance.ShowPanel("powerup");

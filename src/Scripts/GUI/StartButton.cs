@@ -6,7 +6,7 @@ public class StartButton : MonoBehaviour {
     {
         if (isDown)
         {
-            PanelSwitcher.instance.ShowPanel(5);
+            PanelSwitcher.instance.ShowPanel("start");
             PanelSwitcher.instance.upgrade.SetActive(true);
         }
 	}

@@ -42,8 +42,7 @@ public class HUD : SingletonBehaviour<HUD> {
 	private void SetSpeed(float normalizedSpeed)
 	{
 		Vector3 rotation = speedArrow.transform.localRotation.eulerAngles;
-		float r = -270*normalizedSpeed+50;
-		rotation.z = r;
+		rotation.z = -270*normalizedSpeed+50;
 		
 		speedArrow.transform.localRotation = Quaternion.Euler(rotation);
 	}

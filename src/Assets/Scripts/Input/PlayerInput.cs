@@ -13,7 +13,7 @@ public class PlayerInput : SingletonBehaviour<PlayerInput> {
 			steer = buttonDirection;
 		} else {
 			// the wheel turns left for positive values
-			steer = -SingletonBehaviour<TouchSteering>.instance.steerValue;
+			steer = -TouchSteering.instance.steerValue;
 		}
 	}
 }

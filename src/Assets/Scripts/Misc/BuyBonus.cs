@@ -27,7 +27,7 @@ public class BuyBonus : MonoBehaviour {
 				PlayerPrefs.SetInt("tg",PlayerPrefs.GetInt("tg",0)-nitroPrice);
 			}else
 			{
-				SingletonBehaviour<PanelSwitcher>.instance.noCashPanel.SetActive(true);
+				PanelSwitcher.instance.noCashPanel.SetActive(true);
 			}
 		}
 	}

@@ -6,7 +6,7 @@ public class BuyPowerupsButton : MonoBehaviour {
 	
 	void OnPress(bool isDown){
 		if (isDown) {
-			SingletonBehaviour<PanelSwitcher>.instance.ShowPanel("powerup");
+			PanelSwitcher.instance.ShowPanel("powerup");
 		}
 	}
 

@@ -41,22 +41,22 @@ public class BuyUpgradeButton : MonoBehaviour {
 	void OnPress(bool isDown){
 		if (isDown) {			
 			if(upgradeType == UpgradeType.speed && PlayerPrefs.GetInt("tg",0)>=cost && PlayerPrefs.GetInt("c_us"+PlayerPrefs.GetInt("car",0).ToString())<=3){
-				PlayerPrefs.SetInt("c_us"+PlayerPrefs.GetInt("car",0),Mathf.Clamp(speedlevel+1,0,(PlayerPrefs.GetInt("c_us"+PlayerPrefs.GetInt("car",0).ToString())<=3)?4:3));SingletonBehaviour<PanelUpgrade>.instance.UpdateStats();
+				PlayerPrefs.SetInt("c_us"+PlayerPrefs.GetInt("car",0),Mathf.Clamp(speedlevel+1,0,(PlayerPrefs.GetInt("c_us"+PlayerPrefs.GetInt("car",0).ToString())<=3)?4:3));PanelUpgrade.instance.UpdateStats();
 				PlayerPrefs.SetInt("tg",PlayerPrefs.GetInt("tg",0)-cost);
 			}else
 			if(upgradeType == UpgradeType.braking && PlayerPrefs.GetInt("tg",0)>=cost && PlayerPrefs.GetInt("c_ub"+PlayerPrefs.GetInt("car",0).ToString())<=3){
-				PlayerPrefs.SetInt("c_ub"+PlayerPrefs.GetInt("car",0),Mathf.Clamp(brakelevel+1,0,(PlayerPrefs.GetInt("c_ub"+PlayerPrefs.GetInt("car",0).ToString())<=3)?4:3));SingletonBehaviour<PanelUpgrade>.instance.UpdateStats();
+				PlayerPrefs.SetInt("c_ub"+PlayerPrefs.GetInt("car",0),Mathf.Clamp(brakelevel+1,0,(PlayerPrefs.GetInt("c_ub"+PlayerPrefs.GetInt("car",0).ToString())<=3)?4:3));PanelUpgrade.instance.UpdateStats();
 				PlayerPrefs.SetInt("tg",PlayerPrefs.GetInt("tg",0)-cost);
 			}else
 			if(upgradeType == UpgradeType.handling && PlayerPrefs.GetInt("tg",0)>=cost && PlayerPrefs.GetInt("c_uh"+PlayerPrefs.GetInt("car",0).ToString())<=3){
-				PlayerPrefs.SetInt("c_uh"+PlayerPrefs.GetInt("car",0),Mathf.Clamp(handlinglevel+1,0,(PlayerPrefs.GetInt("c_uh"+PlayerPrefs.GetInt("car",0).ToString())<=3)?4:3));SingletonBehaviour<PanelUpgrade>.instance.UpdateStats();
+				PlayerPrefs.SetInt("c_uh"+PlayerPrefs.GetInt("car",0),Mathf.Clamp(handlinglevel+1,0,(PlayerPrefs.GetInt("c_uh"+PlayerPrefs.GetInt("car",0).ToString())<=3)?4:3));PanelUpgrade.instance.UpdateStats();
 				PlayerPrefs.SetInt("tg",PlayerPrefs.GetInt("tg",0)-cost);
 			}else if(PlayerPrefs.GetInt("tg",0)<cost && cost!=10000){
-				SingletonBehaviour<PanelSwitcher>.instance.noCashPanel.SetActive(true);
+				PanelSwitcher.instance.noCashPanel.SetActive(true);
 			}
 			
 			OnEnable();
-			SingletonBehaviour<PanelUpgrade>.instance.UpdateStats();
+			PanelUpgrade.instance.UpdateStats();
 		}
 	}
 }

@@ -17,7 +17,7 @@ public class DrivingModeButtons : MonoBehaviour {
 			{
 				PlayerPrefs.SetInt("steering",2);
 			}		
-			SingletonBehaviour<PanelMenu>.instance.UpdateButtons();
+			PanelMenu.instance.UpdateButtons();
 		}
 	}
 }

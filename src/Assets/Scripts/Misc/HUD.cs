@@ -54,15 +54,15 @@ public class HUD : SingletonBehaviour<HUD> {
 		nuke.gameObject.SetActive(false);
 		nitro.gameObject.SetActive(false);
 		
-		if(SingletonBehaviour<BonusManager>.instance.currentBonus == 0)
+		if(BonusManager.instance.currentBonus == 0)
 		{
 			life.gameObject.SetActive(true);
 		}
-		if(SingletonBehaviour<BonusManager>.instance.currentBonus == 1)
+		if(BonusManager.instance.currentBonus == 1)
 		{
 			nuke.gameObject.SetActive(true);
 		}
-		if(SingletonBehaviour<BonusManager>.instance.currentBonus == 2)
+		if(BonusManager.instance.currentBonus == 2)
 		{
 			nitro.gameObject.SetActive(true);
 		}
@@ -76,7 +76,7 @@ public class HUD : SingletonBehaviour<HUD> {
 				item.volume = 0;
 			}
 		}
-		for(int i = 6;i>SingletonBehaviour<GameManager>.instance.carIndex+1;i--)
+		for(int i = 6;i>GameManager.instance.carIndex+1;i--)
 		{
 			hearts[i].gameObject.SetActive(false);
 		}
@@ -120,15 +120,15 @@ public class HUD : SingletonBehaviour<HUD> {
 		
 		powerupResetting = false;
 		yield return new WaitForSeconds(0.185f);
-		if(SingletonBehaviour<BonusManager>.instance.currentBonus == 0)
+		if(BonusManager.instance.currentBonus == 0)
 		{
 			life.gameObject.SetActive(true);
 		}
-		if(SingletonBehaviour<BonusManager>.instance.currentBonus == 1)
+		if(BonusManager.instance.currentBonus == 1)
 		{
 			nuke.gameObject.SetActive(true);
 		}
-		if(SingletonBehaviour<BonusManager>.instance.currentBonus == 2)
+		if(BonusManager.instance.currentBonus == 2)
 		{
 			nitro.gameObject.SetActive(true);
 		}
@@ -141,7 +141,7 @@ public class HUD : SingletonBehaviour<HUD> {
 		steeringMode = PlayerPrefs.GetInt("steering",0);
 		if(pass == 0)
 		{
-			if(SingletonBehaviour<GameManager>.instance.oppositeLane && SingletonBehaviour<GameManager>.instance.playerHP > 0)
+			if(GameManager.instance.oppositeLane && GameManager.instance.playerHP > 0)
 			{
 				doublePoints.SetActive(true);		
 			}else
@@ -151,36 +151,36 @@ public class HUD : SingletonBehaviour<HUD> {
 			pass = 1;
 		}else if(pass == 1)
 		{
-			SetSpeed(SingletonBehaviour<GameManager>.instance.playerCarBehaviour.speed/60);			
-			int health = Mathf.CeilToInt(SingletonBehaviour<GameManager>.instance.playerHP*5);
+			SetSpeed(GameManager.instance.playerCarBehaviour.speed/60);			
+			int health = Mathf.CeilToInt(GameManager.instance.playerHP*5);
 			
-			for(int i = 0;i<SingletonBehaviour<GameManager>.instance.carIndex+2;i++)
+			for(int i = 0;i<GameManager.instance.carIndex+2;i++)
 				heartsOn[i].gameObject.SetActive(i < health);
 			pass = 2;
 		}else if(pass == 2)
 		{			
-			nitros.text = SingletonBehaviour<BonusManager>.instance.nitrosNumber.ToString();
-			nukes.text = SingletonBehaviour<BonusManager>.instance.nukesNumber.ToString();
+			nitros.text = BonusManager.instance.nitrosNumber.ToString();
+			nukes.text = BonusManager.instance.nukesNumber.ToString();
 	
-			score.text = SingletonBehaviour<GameManager>.instance.score.ToString();
+			score.text = GameManager.instance.score.ToString();
 			pass = 3;
 		}else if(pass == 3)
 		{
-			lifebutton.isEnabled = (SingletonBehaviour<BonusManager>.instance.livesNumber > 0)? (SingletonBehaviour<GameManager>.instance.playerHP > 0)? false: true : false;
-			nukebutton.isEnabled = ((SingletonBehaviour<BonusManager>.instance.nukesNumber > 0))? (SingletonBehaviour<GameManager>.instance.playerHP > 0)? true: false : false;
-			nitrobutton.isEnabled = ((SingletonBehaviour<BonusManager>.instance.nitrosNumber) > 0)? (SingletonBehaviour<GameManager>.instance.playerHP > 0)? true: false : false;
+			lifebutton.isEnabled = (BonusManager.instance.livesNumber > 0)? (GameManager.instance.playerHP > 0)? false: true : false;
+			nukebutton.isEnabled = ((BonusManager.instance.nukesNumber > 0))? (GameManager.instance.playerHP > 0)? true: false : false;
+			nitrobutton.isEnabled = ((BonusManager.instance.nitrosNumber) > 0)? (GameManager.instance.playerHP > 0)? true: false : false;
 			
 			pass = 4;
 		}else if(pass == 4)
 		{
-			gold.text = SingletonBehaviour<GameManager>.instance.coins.ToString();
-			lives.text = SingletonBehaviour<GameManager>.instance.livesCount.ToString();
+			gold.text = GameManager.instance.coins.ToString();
+			lives.text = GameManager.instance.livesCount.ToString();
 			pass = 0;
 		}
 		
 		if(!powerupResetting)
 		{
-			bonusPowerSlider.fillAmount = Mathf.Lerp(bonusPowerSlider.fillAmount, SingletonBehaviour<BonusManager>.instance.bonusPowerCharge,Time.deltaTime*10);
+			bonusPowerSlider.fillAmount = Mathf.Lerp(bonusPowerSlider.fillAmount, BonusManager.instance.bonusPowerCharge,Time.deltaTime*10);
 		}
 	}
 	

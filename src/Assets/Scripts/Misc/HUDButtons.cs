@@ -16,42 +16,42 @@ public class HUDButtons : MonoBehaviour {
 	void Update(){
 		if(brake)
 		{
-			SingletonBehaviour<GameManager>.instance.speedMultiplier = 0.5f;
+			GameManager.instance.speedMultiplier = 0.5f;
 		}
 	}
 	
 	void OnPress(bool isDown){
 		if (isDown) {
 			if (action == Action.shoot) {
-				SingletonBehaviour<GameManager>.instance.playerCarBehaviour.Shoot();
+				GameManager.instance.playerCarBehaviour.Shoot();
 			}
 			else if (action == Action.nitro) {
-				if(!SingletonBehaviour<GameManager>.instance.pause){
-					SingletonBehaviour<BonusManager>.instance.UseNitro();
+				if(!GameManager.instance.pause){
+					BonusManager.instance.UseNitro();
 				}
 			}
 			else if (action == Action.nuke) {
-				if(!SingletonBehaviour<GameManager>.instance.pause){					
-					SingletonBehaviour<BonusManager>.instance.UseNuke();
+				if(!GameManager.instance.pause){					
+					BonusManager.instance.UseNuke();
 				}
 			}
 			else if (action == Action.revive) {					
-				if(SingletonBehaviour<GameManager>.instance.playerHP <= 0){
-					SingletonBehaviour<BonusManager>.instance.UseLife();					
+				if(GameManager.instance.playerHP <= 0){
+					BonusManager.instance.UseLife();					
 				}
 			}
 			else if (action == Action.pause) {								
-				SingletonBehaviour<GameManager>.instance.pause = true;
-				SingletonBehaviour<HUD>.instance.pause.gameObject.SetActive(true);
-				SingletonBehaviour<HUD>.instance.hud.gameObject.SetActive(false);
+				GameManager.instance.pause = true;
+				HUD.instance.pause.gameObject.SetActive(true);
+				HUD.instance.hud.gameObject.SetActive(false);
 			}
 			else if (action == Action.resume) {
 				
-				if(SingletonBehaviour<GameManager>.instance.playerHP > 0){
-				SingletonBehaviour<GameManager>.instance.pause = false;
+				if(GameManager.instance.playerHP > 0){
+				GameManager.instance.pause = false;
 				}
-				SingletonBehaviour<HUD>.instance.pause.gameObject.SetActive(false);
-				SingletonBehaviour<HUD>.instance.hud.gameObject.SetActive(true);
+				HUD.instance.pause.gameObject.SetActive(false);
+				HUD.instance.hud.gameObject.SetActive(true);
 			}
 			else if (action == Action.restart) {
 				Application.LoadLevel("lelevel 10 - city");
@@ -59,16 +59,16 @@ public class HUDButtons : MonoBehaviour {
 			if (action == Action.home) {
 				Application.LoadLevel("main menu");
 			}else if (action == Action.left){
-				SingletonBehaviour<PlayerInput>.instance.buttonDirection = -1;
+				PlayerInput.instance.buttonDirection = -1;
 			}else if (action == Action.right){
-				SingletonBehaviour<PlayerInput>.instance.buttonDirection = 1;
+				PlayerInput.instance.buttonDirection = 1;
 			}
 			else if (action == Action.down){
 				brake = true;
 			}
 		} else {
 			if (action == Action.left || action == Action.right)
-				SingletonBehaviour<PlayerInput>.instance.buttonDirection = 0;
+				PlayerInput.instance.buttonDirection = 0;
 			brake = false;
 		}
 	}

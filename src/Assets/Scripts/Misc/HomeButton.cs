@@ -4,7 +4,7 @@ public class HomeButton : MonoBehaviour {
 
 	void OnPress(bool isDown){
 		if (isDown) {
-			SingletonBehaviour<PanelSwitcher>.instance.ShowPanel("menu");		
+			PanelSwitcher.instance.ShowPanel("menu");		
 		}		
 	}
 }

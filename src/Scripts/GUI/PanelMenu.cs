@@ -23,7 +23,7 @@ public class PanelMenu : SingletonBehaviour<PanelMenu> {
         int steering = PlayerPrefs.GetInt("steering", 1);
         PlayerPrefs.SetInt("steering", steering);
 
-        bool soundEnabled = PlayerPrefs.GetInt("sound", 1) == 1 ? true : false;
+        bool soundEnabled = PlayerPrefs.GetInt("sound", 1) == 1;
 
 
         accelOn.SetActive(false);

@@ -31,7 +31,7 @@ public class TouchSteering : SingletonBehaviour<TouchSteering> {
 	void Start() {				
 		wheelCenter = ((UICamera)GameObject.FindObjectOfType(typeof(UICamera))).GetComponent<Camera>().WorldToViewportPoint(steeringWheel.transform.position);
 		
-		buttonSteering = PlayerPrefs.GetInt("steering", 0)!=2? true : false;				
+		buttonSteering = PlayerPrefs.GetInt("steering", 0)!=2;				
 	}
 	
 	

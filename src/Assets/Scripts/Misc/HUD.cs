@@ -166,9 +166,9 @@ public class HUD : SingletonBehaviour<HUD> {
 			pass = 3;
 		}else if(pass == 3)
 		{
-			lifebutton.isEnabled = (BonusManager.instance.livesNumber > 0)? (GameManager.instance.playerHP > 0)? false: true : false;
-			nukebutton.isEnabled = ((BonusManager.instance.nukesNumber > 0))? (GameManager.instance.playerHP > 0)? true: false : false;
-			nitrobutton.isEnabled = ((BonusManager.instance.nitrosNumber) > 0)? (GameManager.instance.playerHP > 0)? true: false : false;
+			lifebutton.isEnabled = BonusManager.instance.livesNumber > 0 && GameManager.instance.playerHP <= 0;
+			nukebutton.isEnabled = BonusManager.instance.nukesNumber > 0 && GameManager.instance.playerHP > 0;
+			nitrobutton.isEnabled = BonusManager.instance.nitrosNumber > 0 && GameManager.instance.playerHP > 0;
 			
 			pass = 4;
 		}else if(pass == 4)

@@ -139,12 +139,12 @@ public class GameManager : SingletonBehaviour<GameManager> {
         Time.timeScale = 0.02f;
         Time.fixedDeltaTime *= Time.timeScale;
         SoundManager.instance.PlayDeathSound();
-        float speed = 0.09f;
+        float cameraSpeed = 0.09f;
         for (int i = 0; i < 40; i++)
         {
             StraightEndlessCamera.instance.enabled = false;
-            StraightEndlessCamera.instance.transform.position += Vector3.forward * speed;
-            speed *= 0.96f;
+            StraightEndlessCamera.instance.transform.position += Vector3.forward * cameraSpeed;
+            cameraSpeed *= 0.96f;
             yield return new WaitForFixedUpdate();
         }
         Time.timeScale = 1.0f;

@@ -162,13 +162,10 @@ public class GameManager : SingletonBehaviour<GameManager> {
             yield return new WaitForSeconds(1.0f * Time.timeScale);
         }
 
-        {
-            int hsc = PlayerPrefs.GetInt("hsc", 0);
-            if (hsc < score)
-			{
-				PlayerPrefs.SetInt("hsc", score);
-			}
-        }
+        if (PlayerPrefs.GetInt("hsc", 0) < score)
+		{
+			PlayerPrefs.SetInt("hsc", score);
+		}
 
 		PlayerPrefs.SetInt("tsc", PlayerPrefs.GetInt("tsc", 0) + score);
 
